@@ -125,11 +125,11 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
                     // Header cells and content tbodies are matched by position. Cell i and
                     // tBodies[i] must therefore describe the same tab, or the wrong panel is
                     // shown.
-                    _tabPageJS.Append("for(i=0;i<tabPageMenu.cells.length;i++)");
+                    _tabPageJS.Append("for(i=0;i<tabPageMenu.rows[0].cells.length;i++)");
                     _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("{");
                     _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
-                    _tabPageJS.Append("tabPageMenu.cells[i].className = (i==oIndex) ? \"hover\" : \"\";");
+                    _tabPageJS.Append("tabPageMenu.rows[0].cells[i].className = (i==oIndex) ? \"hover\" : \"\";");
                     _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("}");
                     _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
@@ -236,7 +236,7 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
                     _tabPageHeadHtmlBuilder.Append("<div class=\"tabPageMenuBox\">");
                     _tabPageHeadHtmlBuilder.Append("<table border=\"0\" cellspacing=\"0\" cellpadding=\"0\" id=\"{0}_Menu\">");
                     // Every tab header is a td in this single row, which the script reaches
-                    // through tabPageMenu.cells.
+                    // through tabPageMenu.rows[0].cells.
                     _tabPageHeadHtmlBuilder.Append("<tr style=\"cursor: hand\" align=\"center\">");
                     _tabPageHeadHtmlBuilder.Append("{1}");
                     _tabPageHeadHtmlBuilder.Append("</tr>");
