@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Text.RegularExpressions;
 using System.Web.UI;
 using Melmemex.RalviRex.FrameWork.WebControls.TabWebControl;
 using Xunit;
@@ -39,20 +38,15 @@ namespace TabWebControl.Tests
             }
             Directory.Delete(folder, true);
 
-            string menu = Regex.Match(dom, "id=\"Tabs_Menu\">.*?</table>", RegexOptions.Singleline).Value;
-            MatchCollection cells = Regex.Matches(menu, "<td[^>]*>");
-            Assert.Equal(3, cells.Count);
-            for (int i = 0; i < 3; i++)
+            string[] cells = TabControlWebControlTests.MenuCells(dom, "Tabs");
+            Assert.Equal(3, cells.Length);
+            for (int i = 0; i < cells.Length; i++)
             {
-                Assert.Equal(i == 2, cells[i].Value.Contains("class=\"hover\""));
+                Assert.Equal(i == 2, cells[i].Contains("class=\"hover\""));
             }
-            string content = Regex.Match(dom, "id=\"Tabs_Content\">.*?</table>", RegexOptions.Singleline).Value;
-            MatchCollection bodies = Regex.Matches(content, "<tbody style=\"display: (\\w+);\">");
-            Assert.Equal(3, bodies.Count);
-            for (int i = 0; i < 3; i++)
-            {
-                Assert.Equal(i == 2 ? "block" : "none", bodies[i].Groups[1].Value);
-            }
+            Assert.Equal(new[] { "<tbody style=\"display: none;\">", "<tbody style=\"display: none;\">",
+                "<tbody style=\"display: block;\">" },
+                TabControlWebControlTests.Matches(TabControlWebControlTests.Table(dom, "Tabs_Content"), "<tbody[^>]*>"));
             Assert.Matches("id=\"Tabs_SelectIndex\"[^>]*value=\"2\"", dom);
         }
     }

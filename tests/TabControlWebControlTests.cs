@@ -50,7 +50,7 @@ namespace TabWebControl.Tests
             return writer.ToString();
         }
 
-        private static string[] Matches(string html, string pattern)
+        internal static string[] Matches(string html, string pattern)
         {
             MatchCollection found = Regex.Matches(html, pattern);
             string[] values = new string[found.Count];
@@ -62,11 +62,19 @@ namespace TabWebControl.Tests
         }
 
         /// <summary>
+        /// The inside of the table with this id.
+        /// </summary>
+        internal static string Table(string html, string tableId)
+        {
+            return Regex.Match(html, "id=\"" + tableId + "\">.*?</table>", RegexOptions.Singleline).Value;
+        }
+
+        /// <summary>
         /// The header cells of the menu table of the control with this ID.
         /// </summary>
-        private static string[] MenuCells(string html, string id)
+        internal static string[] MenuCells(string html, string id)
         {
-            return Matches(Regex.Match(html, "id=\"" + id + "_Menu\">.*?</table>").Value, "<td[^>]*>");
+            return Matches(Table(html, id + "_Menu"), "<td[^>]*>");
         }
 
         #endregion Helpers
@@ -88,7 +96,7 @@ namespace TabWebControl.Tests
                 Assert.Equal(i == 1, cells[i].Contains("title=\"Second tab\""));
             }
 
-            string content = Regex.Match(html, "id=\"Tabs_Content\">.*?</table>").Value;
+            string content = Table(html, "Tabs_Content");
             Assert.Equal(new[] { "<tbody style=\"display: none;\">", "<tbody style=\"display: block;\">",
                 "<tbody style=\"display: none;\">" }, Matches(content, "<tbody[^>]*>"));
             Assert.Contains("<input type='hidden' ID='Tabs_SelectIndex' name='Tabs_SelectIndex' value='1'/>", content);
