@@ -11,11 +11,13 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
         #region Fields (8)
 
         /// <summary>
-        /// Shared across every instance and rebuilt on each read of TabStartHtml, so it holds only
-        /// the most recent result.
+        /// One per thread, shared by every instance on that thread and rebuilt on each read of
+        /// TabStartHtml, so it holds only that thread's most recent result.
         /// </summary>
+        [System.ThreadStatic]
         private static StringBuilder _tabStartHtmlBuilder;
 
+        [System.ThreadStatic]
         private static StringBuilder _tabEndHtmlBuilder;
 
         private string _tabpageBuilder;
@@ -205,10 +207,10 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
                     _tabPageContentBuilder = new StringBuilder();
                     _tabPageContentBuilder.Append("<div class=\"tabPageContentBox\">");
                     _tabPageContentBuilder.Append("<div class=\"tabPageContent\">");
-                    // Contains "{0}" placeholders for String.Format. When formatted, the id and
-                    // the body both receive argument 0.
+                    // A composite format string for String.Format: {0} is the control ID and {1}
+                    // the body.
                     _tabPageContentBuilder.Append("<table border=\"0\" cellspacing=\"0\" cellpadding=\"0\" width=\"100%\" id=\"{0}_Content\">");
-                    _tabPageContentBuilder.Append("{0}");
+                    _tabPageContentBuilder.Append("{1}");
                     _tabPageContentBuilder.Append("</table>");
                     _tabPageContentBuilder.Append("</div>");
                     _tabPageContentBuilder.Append("</div>");
@@ -256,7 +258,7 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
         /// </summary>
         public static string TabStartHtml
         {
-            // Returns a new string on every read and overwrites the shared static builder each
+            // Returns a new string on every read and overwrites this thread's static builder each
             // time. Its placeholders are {0} for the ID and {1} for the menu items.
             get
             {

@@ -95,16 +95,18 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
         {
             set
             {
-                // Out-of-range values fall back to 0. The range check uses the item count at the
-                // time of the set, so setting this before the items are added always gives 0.
-                if (value < 0 || value >= TabPageItems.Count)
-                {
-                    value = 0;
-                }
+                // Stored as given, because markup sets it before the items are added; the range is
+                // checked when it is read.
                 this._selectIndex = value;
             }
             get
             {
+                // Out-of-range values fall back to 0, checked against the item count at the time
+                // of the read.
+                if (_selectIndex < 0 || _selectIndex >= TabPageItems.Count)
+                {
+                    return 0;
+                }
                 return _selectIndex;
             }
         }
@@ -149,7 +151,7 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
             else if (!(obj is LiteralControl))
             {
                 throw new HttpException(
-                    string.Format("MultiView_cannot_have_children_of_type", obj.GetType().Name));
+                    string.Format("MultiView_cannot_have_children_of_type '{0}'", obj.GetType().Name));
             }
         }
 
@@ -255,9 +257,9 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
                     //添加tooltip
                     if (!string.IsNullOrEmpty(item.TabPageToolTip))
                     {
-                        // The tooltip and text are appended without HTML encoding, so a quote in
-                        // them ends the attribute.
-                        clientEventBuilder.Append(" title=\"" + item.TabPageToolTip + "\"");
+                        // The tooltip and text are HTML-encoded, so a quote or markup in them stays
+                        // text.
+                        clientEventBuilder.Append(" title=\"" + HttpUtility.HtmlAttributeEncode(item.TabPageToolTip) + "\"");
                     }
                     //单击事件处理
 
@@ -283,7 +285,7 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
                     }
                     clientEventBuilder.Append(">");
 
-                    clientEventBuilder.Append(item.Text);
+                    clientEventBuilder.Append(HttpUtility.HtmlEncode(item.Text));
 
 
                     clientEventBuilder.Append("</td>");

@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
 using Melmemex.RalviRex.FrameWork.WebControls.TabWebControl;
 using Xunit;
 
@@ -21,6 +22,8 @@ namespace TabWebControl.Tests
             Assert.Contains("<ul id=\"Tabs_Menu\" class=\"tabPageMenu\">\n<li>One</li>\n</ul>", start);
             Assert.Contains("id=\"Tabs_Main\"", start);
             AssertDivsBalanced(start);
+            Parallel.For(0, 100000, i => Assert.Equal(start,
+                string.Format(TabControlHtml.TabStartHtml + TabControlHtml.TabEndHtml, "Tabs", "<li>One</li>")));
 
             TabControlHtml html = new TabControlHtml();
             Assert.Equal("\n<td onclick=\"setTab('Tabs',2)\" class=\"hover\" title=\"Tip\">Three</td>",
@@ -28,8 +31,8 @@ namespace TabWebControl.Tests
             Assert.Equal("\n<tbody style=\"display: none;\"><tr><td>x</td></tr></tbody>",
                 string.Format(html.TabContentHtml, "style=\"display: none;\"", "<td>x</td>"));
 
-            string content = string.Format(html.TabPageContentBuilder.ToString(), "Tabs");
-            Assert.Contains("id=\"Tabs_Content\">Tabs</table>", content);
+            string content = string.Format(html.TabPageContentBuilder.ToString(), "Tabs", "<tbody></tbody>");
+            Assert.Contains("id=\"Tabs_Content\"><tbody></tbody></table>", content);
             AssertDivsBalanced(content);
         }
     }

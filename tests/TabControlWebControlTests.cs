@@ -18,7 +18,7 @@ namespace TabWebControl.Tests
         #region Helpers
 
         /// <summary>
-        /// A control of three tabs, the second with a tooltip.
+        /// A control of three tabs, the second with markup characters in its text and tooltip.
         /// </summary>
         internal static TabControlWebControl ThreeTabs(string id, TabPageEnum.TabPagClientEvent clientEvent)
         {
@@ -26,8 +26,8 @@ namespace TabWebControl.Tests
             tab.ID = id;
             tab.TabPagClientEvent = clientEvent;
             tab.TabPageItems.Add(new TabPageItem("One"));
-            TabPageItem second = new TabPageItem("Two");
-            second.TabPageToolTip = "Second tab";
+            TabPageItem second = new TabPageItem("<Two>");
+            second.TabPageToolTip = "Second \"tab\"";
             second.Controls.Add(new Label());
             tab.TabPageItems.Add(second);
             tab.TabPageItems.Add(new TabPageItem("Three"));
@@ -93,8 +93,9 @@ namespace TabWebControl.Tests
             {
                 Assert.Equal(i == 1, cells[i].Contains("class=\"hover\""));
                 Assert.Contains("onclick=\"setTab('Tabs'," + i + ")\"", cells[i]);
-                Assert.Equal(i == 1, cells[i].Contains("title=\"Second tab\""));
+                Assert.Equal(i == 1, cells[i].Contains("title=\"Second &quot;tab&quot;\""));
             }
+            Assert.Contains(">&lt;Two&gt;</td>", Table(html, "Tabs_Menu"));
 
             string content = Table(html, "Tabs_Content");
             Assert.Equal(new[] { "<tbody style=\"display: none;\">", "<tbody style=\"display: block;\">",
@@ -117,7 +118,7 @@ namespace TabWebControl.Tests
         }
 
         [Fact]
-        public void SelectIndexOutOfRangeOrBeforeItemsIsZero()
+        public void SelectIndexOutOfRangeIsZeroAndSetBeforeItemsIsKept()
         {
             TabControlWebControl tab = ThreeTabs("Tabs", TabPageEnum.TabPagClientEvent.onclick);
             tab.SelectIndex = 3;
@@ -129,7 +130,7 @@ namespace TabWebControl.Tests
             early.SelectIndex = 1;
             early.TabPageItems.Add(new TabPageItem("One"));
             early.TabPageItems.Add(new TabPageItem("Two"));
-            Assert.Equal(0, early.SelectIndex);
+            Assert.Equal(1, early.SelectIndex);
         }
 
         [Fact]
