@@ -56,96 +56,96 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
                 {
                     _tabPageJS = new StringBuilder();
                     _tabPageJS.Append("<script type=\"text/javascript\" language=\"javascript\">");
-                    _tabPageJS.Append(MegerNewLineHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1));
                     _tabPageJS.Append("function isObject(obj)");
-                    _tabPageJS.Append(MegerNewLineHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1));
                     _tabPageJS.Append("{");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("if (obj != null && typeof(obj) !=\"undefined\")");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("{");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(2));
                     _tabPageJS.Append("return true;");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("}");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("else");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("{");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(2));
                     _tabPageJS.Append("return false;");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("}");
-                    _tabPageJS.Append(MegerNewLineHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1));
                     _tabPageJS.Append("}");
-                    _tabPageJS.Append(MegerNewLineHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1));
                     _tabPageJS.Append("function setTab(oElementID,oIndex)");
-                    _tabPageJS.Append(MegerNewLineHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1));
                     _tabPageJS.Append("{");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     // The script looks up elements by the control ID plus the suffixes "_Menu",
                     // "_Content" and "_SelectIndex", so the rendered HTML has to use exactly those
                     // ids.
-                    _tabPageJS.Append("var tabPageMenu = document.getElementById(oElementID + \"_Menu\");"); _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append("var tabPageMenu = document.getElementById(oElementID + \"_Menu\");"); _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("if(!isObject(tabPageMenu))");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(2));
                     _tabPageJS.Append("return;");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("var tabPageContent = document.getElementById( oElementID + \"_Content\");");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("if(!isObject(tabPageContent))");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(2));
                     _tabPageJS.Append("return;");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("var tabPageSelectIndex = document.getElementById( oElementID + \"_SelectIndex\");");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("if(!isObject(tabPageSelectIndex))");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(2));
                     _tabPageJS.Append("return;");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     // The hidden field value is a string, but == compares it loosely, so "0"
                     // counts as 0. When tab 0 is already stored and 0 is requested, the function
                     // returns without restyling anything.
                     _tabPageJS.Append("if(tabPageSelectIndex.value==0 && oIndex ==0)");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("{");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(2));
                     _tabPageJS.Append("return;");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("}");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("else");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("{");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(2));
                     // The chosen index is written to the hidden field, so the posted form carries
                     // it back to the server.
                     _tabPageJS.Append("tabPageSelectIndex.value = oIndex;");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("}");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     // Header cells and content tbodies are matched by position. Cell i and
                     // tBodies[i] must therefore describe the same tab, or the wrong panel is
                     // shown.
                     _tabPageJS.Append("for(i=0;i<tabPageMenu.rows[0].cells.length;i++)");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("{");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(2));
                     _tabPageJS.Append("tabPageMenu.rows[0].cells[i].className = (i==oIndex) ? \"hover\" : \"\";");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("}");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("for(j=0;j<tabPageContent.tBodies.length;j++)");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("{");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(2));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(2));
                     // "block" and "none" match the inline styles that RenderContents writes on
                     // each tbody.
                     _tabPageJS.Append("tabPageContent.tBodies[j].style.display= (j==oIndex) ? \"block\" : \"none\";");
-                    _tabPageJS.Append(MegerNewLineHtml(1) + MergeBlankHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1) + MergeBlankHtml(1));
                     _tabPageJS.Append("}");
-                    _tabPageJS.Append(MegerNewLineHtml(1));
-                    _tabPageJS.Append("}"); _tabPageJS.Append(MegerNewLineHtml(1));
+                    _tabPageJS.Append(MergeNewLineHtml(1));
+                    _tabPageJS.Append("}"); _tabPageJS.Append(MergeNewLineHtml(1));
                     _tabPageJS.Append("</script>");
                 }
                 return _tabPageJS;
@@ -329,7 +329,7 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
         /// </summary>
         /// <param name="count"></param>
         /// <returns></returns>
-        private string MegerNewLineHtml(int count)
+        private string MergeNewLineHtml(int count)
         {
             // A count of zero or less yields an empty string. For example, 2 yields "\n\n".
             if (count <= 0)
