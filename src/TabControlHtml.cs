@@ -8,7 +8,7 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
     public class TabControlHtml
     {
 
-        #region Fields (8)
+        #region Fields (7)
 
         /// <summary>
         /// One per thread, shared by every instance on that thread and rebuilt on each read of
@@ -19,8 +19,6 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
 
         [System.ThreadStatic]
         private static StringBuilder _tabEndHtmlBuilder;
-
-        private string _tabpageBuilder;
 
         private StringBuilder _tabPageHeadHtmlBuilder;
 
@@ -301,8 +299,7 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
             {
                 // Format arguments: {0} text, {1} control ID passed to setTab, {2} tab index, {3}
                 // CSS class, {4} title.
-                _tabpageBuilder = "\n<td onclick=\"setTab('{1}',{2})\" class=\"{3}\" title=\"{4}\">{0}</td>";
-                return _tabpageBuilder;
+                return "\n<td onclick=\"setTab('{1}',{2})\" class=\"{3}\" title=\"{4}\">{0}</td>";
             }
         }
 
