@@ -40,7 +40,7 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
         /// </summary>
         private string _hiddenSelectIndex = "<input type='hidden' ID='{0}' name='{0}' value='{1}'/>";
 
-        private TabPageEnum.TabPagClientEvent _tabPageEnum;
+        private TabPageEnum.TabPagClientEvent _tabPageClientEvent;
 
         #endregion Fields
         #region Constructors (1)
@@ -121,12 +121,12 @@ namespace Melmemex.RalviRex.FrameWork.WebControls.TabWebControl
         {
             get
             {
-                return _tabPageEnum;
+                return _tabPageClientEvent;
             }
 
             set
             {
-                _tabPageEnum = value;
+                _tabPageClientEvent = value;
             }
         }
 
